@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HakerCtrl : MonoBehaviour {
+
+
+    public void ButtonDown()
+    {
+        Application.Quit();
+    }
+
+}
