@@ -197,7 +197,7 @@ public class EventMng : MonoBehaviour {
 
     public void TestDifficult()
     {
-        if (DataMng.Instance.CurrentGameMode == eGameMode.Food && FoodMng.Instance.CurrentMapFoodList[DataMng.Instance.CurrentMap].Count > 0 && DataMng.Instance.BlenderHave[DataMng.Instance.CurrentMapConverter()])
+        if (DataMng.Instance.CurrentGameMode == eGameMode.Home && FoodMng.Instance.FoodCurrentList[DataMng.Instance.CurrentMapConverter()].Count > 0 && DataMng.Instance.BlenderHave[DataMng.Instance.CurrentMapConverter()])
         {
             StopCoroutine(testDifficul);
 
@@ -258,7 +258,7 @@ public class EventMng : MonoBehaviour {
 
             yield return mDelray;
 
-            if (DataMng.Instance.CurrentGameMode == eGameMode.Food && FoodMng.Instance.CurrentMapFoodList[DataMng.Instance.CurrentMap].Count > 0 && DataMng.Instance.BlenderHave[DataMng.Instance.CurrentMapConverter()] && !Granfartehr.activeSelf && DataMng.Instance.CurrentMap != eMap.Max)
+            if (DataMng.Instance.CurrentGameMode == eGameMode.Home && FoodMng.Instance.FoodCurrentList[DataMng.Instance.CurrentMapConverter()].Count > 0 && DataMng.Instance.BlenderHave[DataMng.Instance.CurrentMapConverter()] && !Granfartehr.activeSelf && DataMng.Instance.CurrentMap != eMap.Max)
             {
                 DataMng.Instance.IsDifficult = true;
 
@@ -284,7 +284,7 @@ public class EventMng : MonoBehaviour {
 
             yield return mDelray;
 
-            if(DataMng.Instance.CurrentGameMode == eGameMode.Food && DataMng.Instance.Money >= 1000)
+            if(DataMng.Instance.CurrentGameMode == eGameMode.Home && DataMng.Instance.Money >= 1000)
             {
                 if (!DataMng.Instance.IsDifficult && !Instance.IsGranfaterOn && !DataMng.Instance.FightOn)
                 {
@@ -316,7 +316,7 @@ public class EventMng : MonoBehaviour {
 
             if(UnityAdsMng.instance.ShowMovieChek())
             {
-                if (DataMng.Instance.CurrentGameMode == eGameMode.Food)
+                if (DataMng.Instance.CurrentGameMode == eGameMode.Home)
                 {
                     DataMng.Instance.Movie.SetActive(true);
                     SoundMng.Instance.Play_Gift();
@@ -356,7 +356,7 @@ public class EventMng : MonoBehaviour {
 
             if (UnityAdsMng.instance.ShowMovieChek())
             {
-                if (DataMng.Instance.CurrentGameMode == eGameMode.Food && DataMng.Instance.CurrentMap != eMap.Max)
+                if (DataMng.Instance.CurrentGameMode == eGameMode.Home && DataMng.Instance.CurrentMap != eMap.Max)
                 {
                     DataMng.Instance.MovieDog.SetActive(true);
                     SoundMng.Instance.Play_Gift();
@@ -396,7 +396,7 @@ public class EventMng : MonoBehaviour {
 
             if (UnityAdsMng.instance.ShowMovieChek())
             {
-                if (DataMng.Instance.CurrentGameMode == eGameMode.Food)
+                if (DataMng.Instance.CurrentGameMode == eGameMode.Home)
                 {
                     DataMng.Instance.MovieMagnet.SetActive(true);
                     SoundMng.Instance.Play_Gift();
@@ -497,6 +497,14 @@ public class EventMng : MonoBehaviour {
         testFight = Fight();
 
         StartCoroutine(testFight);
+    }
+
+    public void FightEnd()
+    {
+        DataMng.Instance.Fight.SetActive(false);
+        DataMng.Instance.FightOn = false;
+
+        FightStart();
     }
 
     //=========================================//
@@ -1497,7 +1505,7 @@ public class EventMng : MonoBehaviour {
         {
             yield return new WaitForSeconds(DataMng.Instance.AutoPopTime);
 
-            if(DataMng.Instance.CurrentGameMode == eGameMode.Food && !Instance.AutoFoodSizeOver() && DataMng.Instance.BlenderHave[DataMng.Instance.CurrentMapConverter()] && DataMng.Instance.CurrentMap != eMap.Max)
+            if(DataMng.Instance.CurrentGameMode == eGameMode.Home && !Instance.AutoFoodSizeOver() && DataMng.Instance.BlenderHave[DataMng.Instance.CurrentMapConverter()] && DataMng.Instance.CurrentMap != eMap.Max)
             {
                 DataMng.Instance.BlenderObj.Mixer_Click_Down();
             }

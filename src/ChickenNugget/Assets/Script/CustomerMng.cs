@@ -141,7 +141,7 @@ public class CustomerMng : MonoBehaviour
             int TempIndex = Random.Range(0, FoodMng.Instance.FoodCurrentList[DataMng.Instance.CurrentMapConverter()].Count);
 
 
-            if (FoodMng.Instance.FoodCurrentList[DataMng.Instance.CurrentMapConverter()].Count > 0 && DataMng.Instance.CurrentGameMode == eGameMode.Food)
+            if (FoodMng.Instance.FoodCurrentList[DataMng.Instance.CurrentMapConverter()].Count > 0 && DataMng.Instance.CurrentGameMode == eGameMode.Home)
 
             {
                 int count = 0;

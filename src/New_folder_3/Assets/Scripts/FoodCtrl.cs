@@ -177,7 +177,7 @@ public class FoodCtrl : MonoBehaviour
 
     IEnumerator ComeBackHome()
     {
-        while (DataMng.Instance.CurrentGameMode != GameMode.Origin)
+        while (DataMng.Instance.CurrentGameMode != eGameMode.Home)
         {
             yield return null;
         }
@@ -205,7 +205,7 @@ public class FoodCtrl : MonoBehaviour
         while (true)
         {
             yield return mMyCoroutineTime;
-            if (mTouch == TouchPhase.Canceled && !misJumping && DataMng.Instance.CurrentGameMode == GameMode.Origin)
+            if (mTouch == TouchPhase.Canceled && !misJumping && DataMng.Instance.CurrentGameMode == eGameMode.Home)
             {
                 int TempNum = (int)DataMng.Instance.CurrentMap;
 
@@ -466,7 +466,7 @@ public class FoodCtrl : MonoBehaviour
                         {
                             DataMng.Instance.IsDifficult = false;
                             EventMng.Instance.DifficultOff();
-                            DataMng.Instance.Customer.GetComponent<CustomerMng>().Customer_Pick_MoneyUp(new Vector3(0.75f, 2.66f, 0), Data.Price * 2, true);
+                            DataMng.Instance.Customer.GetComponent<CustomerMng>().Customer_Pick_MoneyUp(new Vector3(0.75f, 2.66f, 0), Data.Price * 2, 1);
 
                             if (DataMng.Instance.CurrentMapConverter() != 5)
                             {
@@ -487,7 +487,7 @@ public class FoodCtrl : MonoBehaviour
                         else
                         {
                             EventMng.Instance.DifficultOff();
-                            DataMng.Instance.Customer.GetComponent<CustomerMng>().Customer_Pick_MoneyUp(new Vector3(0.75f, 2.66f, 0), Data.Price * 2, true);
+                            DataMng.Instance.Customer.GetComponent<CustomerMng>().Customer_Pick_MoneyUp(new Vector3(0.75f, 2.66f, 0), Data.Price * 2, 1);
                         }
                         DifficulPush();
                         return;

@@ -1,0 +1,7 @@
+namespace Host
+{
+    public static class GameScene
+    {
+        public static void Build() { }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Host
+{
+    public static class MiniGameScene
+    {
+        public static void Build() { }
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for Google Play Games for Unity (GooglePlayGames): the platform hands on to UnityEngine.Social's local stand-in.
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+namespace GooglePlayGames
+{
+    public class PlayGamesPlatform : Local
+    {
+        public static PlayGamesPlatform Instance { get; private set; }
+        public static bool DebugLogEnabled { get; set; }
+
+        public static PlayGamesPlatform Activate()
+        {
+            Instance ??= new PlayGamesPlatform();
+            Social.Active = Instance;
+            return Instance;
+        }
+
+        public void ShowLeaderboardUI(string leaderboardId) { }
+    }
+}
