@@ -42,7 +42,7 @@ namespace Host
         public static Button Btn(string name, Transform parent, Action onClick, float x = 0, float y = 0, bool active = true)
         {
             var b = Img(name, parent, x, y, active).gameObject.Add<Button>();
-            b.onClick.AddListener(() => onClick());
+            if (onClick != null) b.onClick.AddListener(() => onClick());
             return b;
         }
 
@@ -66,6 +66,15 @@ namespace Host
             c.isTrigger = trigger;
             if (tag != null) go.tag = tag;
             return c;
+        }
+
+        /// <summary>Fills a script's empty sprite and clip fields with blanks named after the field.</summary>
+        public static T Blank<T>(T script)
+        {
+            foreach (var f in script.GetType().GetFields())
+                if (f.GetValue(script) == null && f.FieldType == typeof(Sprite)) f.SetValue(script, Spr(f.Name));
+                else if (f.GetValue(script) == null && f.FieldType == typeof(AudioClip)) f.SetValue(script, Clip(f.Name));
+            return script;
         }
 
         public static Camera MainCamera(float x, float y, float z, float size)
