@@ -88,10 +88,14 @@ namespace DG.Tweening
             tw.mEase = Ease.Linear;
             return tw;
         }
+        static readonly Dictionary<Transform, (Tween tween, Vector3 from)> mShakes = new Dictionary<Transform, (Tween, Vector3)>();
         public static Tweener DOShakePosition(this Transform t, float duration, float strength, int vibrato, float randomness, bool snapping, bool fadeOut)
         {
-            var from = t.position;
-            return DOTween.Add(t, duration, p => t.position = p >= 1 ? from : from + new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), 0) * (strength * (1 - p)));
+            // a shake started during another shakes around the same rest position
+            var from = mShakes.TryGetValue(t, out var s) && !s.tween.mKilled && s.tween.mElapsed < s.tween.mDuration ? s.from : t.position;
+            var tw = DOTween.Add(t, duration, p => t.position = p >= 1 ? from : from + new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), 0) * (strength * (1 - p)));
+            mShakes[t] = (tw, from);
+            return tw;
         }
         public static Tweener DOScale(this Transform t, Vector3 to, float duration)
         {

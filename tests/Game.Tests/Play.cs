@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Host;
@@ -46,5 +47,33 @@ namespace Game.Tests
         protected static bool Shown(string name) => Engine.AllObjects().Any(g => g.name == name && g.activeInHierarchy);
         protected static string TextOf(string name) => Find(name).GetComponent<Text>().text;
         protected static void Click(string name) => Assert.True(Commands.Click(name), "no active button " + name);
+
+        // ---- the play screen ----
+        protected static DataMng Data => DataMng.Instance;
+
+        /// <summary>A new game opened on GameScene.</summary>
+        protected void StartGame()
+        {
+            Restart("GameScene");
+            Wait(0.1f);
+        }
+
+        protected static List<FoodCtrl> Foods(int map = -1) =>
+            FoodMng.Instance.FoodCurrentList[map < 0 ? Data.CurrentMapConverter() : map].Select(f => f.GetComponent<FoodCtrl>()).ToList();
+
+        /// <summary>A food popped by the blender, then made the wanted one as a restored food is.</summary>
+        protected static FoodCtrl PopFood(int id)
+        {
+            FoodMng.Instance.pop();
+            var food = Foods().Last();
+            food.WantFood(id - 1);
+            return food;
+        }
+
+        protected static void DragFood(FoodCtrl from, Vector3 to)
+        {
+            var p = from.transform.position;
+            Commands.Drag(p.x, p.y, to.x, to.y);
+        }
     }
 }
