@@ -11,7 +11,7 @@ namespace GooglePlayGames
 
         public static PlayGamesPlatform Activate()
         {
-            Instance ??= new PlayGamesPlatform();
+            if (Social.Active != Instance) Instance = new PlayGamesPlatform();
             Social.Active = Instance;
             return Instance;
         }

@@ -87,6 +87,7 @@ namespace Game.Tests
             Wait(0.2f);
             Assert.True(Data.FindFrom[1]);
             Assert.True(Shown("Ending"));
+            Assert.Contains("PLACE1_OPEN", Firebase.Analytics.FirebaseAnalytics.LoggedEvents);
             Assert.Equal(eCustomerState.Sad, Data.CustomerState[1]);
             Assert.Empty(Foods());
             Assert.Equal(new[] { 10 }, Foods(1).Select(f => f.Data.ID));
