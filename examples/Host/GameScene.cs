@@ -477,19 +477,19 @@ namespace Host
             tutorial.gameObject.Add<AudioSource>();
             Blank(tutorial);
             tutorial.MixerSound = Enumerable.Range(1, 4).Select(i => Clip("TutorialMixer" + i)).ToArray();
-            var jameson = Jameson<TutorialJamsonCtrl>("Jameson", ui, tutorial.Tutorial_Jamson_Button_Down);
+            var jameson = Jameson<TutorialJamsonCtrl>("Jameson", tutorial.transform, tutorial.Tutorial_Jamson_Button_Down);
             jameson.JamesonCtrl = tutorial;
             jameson.ExtraText = Txt("JamesonExtra", jameson.transform, 0, -0.5f);
             tutorial.Tutorial_Jamson = jameson.gameObject;
-            tutorial.Tutorial_Basic = Img("TutorialBasic", ui, 0, 0, false).gameObject;
-            tutorial.Tutorial_Basci_Mixer = Img("TutorialBasicMixer", ui, -1.2f, -4).gameObject;
-            tutorial.Tutorial_01 = Ui("Tutorial01", ui, 0, 0, false).gameObject;
+            tutorial.Tutorial_Basic = Img("TutorialBasic", tutorial.transform, 0, 0, false).gameObject;
+            tutorial.Tutorial_Basci_Mixer = Img("TutorialBasicMixer", tutorial.transform, -1.2f, -4).gameObject;
+            tutorial.Tutorial_01 = Ui("Tutorial01", tutorial.transform, 0, 0, false).gameObject;
             var tutorialMixer = Btn("TutorialMixer", tutorial.Tutorial_01.transform, tutorial.Tutorial01_ButtonDown, -1.2f, -4).transform;
             tutorial.Flavor = Img("TutorialFlavor", tutorialMixer);
             tutorial.Flavor.fillAmount = 0;
             tutorial.Tutorial_01_Mask = Img("Tutorial01Mask", tutorial.Tutorial_01.transform).gameObject;
             tutorial.Tutorial_01_Food = Img("Tutorial01Food", tutorial.Tutorial_01.transform, -1.2f, -3, false).gameObject;
-            tutorial.FiverGuide = Img("FiverGuide", ui, 0, 3.8f, false).gameObject;
+            tutorial.FiverGuide = Img("FiverGuide", tutorial.transform, 0, 3.8f, false).gameObject;
 
             // 튜토리얼 필드 : 끌어다 놓는 음식과 "Finish" 목표
             var field = Go("TutorialField", null, 0, 0, false).transform;
