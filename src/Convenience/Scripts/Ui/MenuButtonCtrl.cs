@@ -44,6 +44,8 @@ public class MenuButtonCtrl : MonoBehaviour {
         DataMng.Instance.CurrentGameMode = eGameMode.MiniGame;
 
         SaveLoadMng.Instance.Save();
+        SaveLoadMng.Instance.FoodSave();
+        FoodMng.Instance.SpriteActive(false);
 
         SceneManager.LoadSceneAsync("MiniGame");
     }
