@@ -61,6 +61,11 @@ namespace Game.Tests
                 Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
                 StartGame();
                 Assert.Equal(eLanguage.Korean, Data.CurrentLanguage);
+
+                UnityEngine.PlayerPrefs.SetInt("Language", (int)eLanguage.English);
+                Data.JsonDataPser();
+                EventMng.Instance.UiAllChangeStart();
+                Assert.Equal("0 Gold", TextOf("Gold"));
             }
             finally { Environment.SetEnvironmentVariable("LANG", lang); }
         }

@@ -48,6 +48,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheInfoPopupAndTheLastMapsListShowFoundFoodsOnly()
+        {
+            StartGame();
+            Open("FoodMenu");
+            Click("Info1");
+            Assert.Equal("Flour", TextOf("FoodInfoName"));
+            Click("FoodInfoClose");
+            Click("FoodClose");
+
+            Data.CurrentMap = eMap.Max;
+            Data.FindFoodNumber = 46;
+            Click("FoodMenu");
+            Assert.True(Shown("LastFoodList"));
+            Assert.Equal(Color.white, Find("LastFood46").GetComponent<Image>().color);
+            Click("LastFood47");
+            Assert.False(Shown("FoodInfoPopUp"));
+            Click("LastFood46");
+            Assert.Equal(Data.FoodData[46].Name, TextOf("FoodInfoName"));
+        }
+
+        [Fact]
         public void ATruckUpgradeAppliesItsSpecAndTheTruckGrows()
         {
             StartGame();
