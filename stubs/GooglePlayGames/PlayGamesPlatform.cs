@@ -7,7 +7,6 @@ namespace GooglePlayGames
     public class PlayGamesPlatform : Local
     {
         public static PlayGamesPlatform Instance { get; private set; }
-        public static bool DebugLogEnabled { get; set; }
 
         public static PlayGamesPlatform Activate()
         {

@@ -100,7 +100,6 @@ namespace UnityEngine
         public new string name { get => gameObject.name; set => gameObject.name = value; }
         public bool CompareTag(string t) => gameObject.tag == t;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public override string ToString() => gameObject.name;
     }
 
@@ -166,7 +165,6 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutine(this, routine);
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.mStopped = true; }
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
         public void Invoke(string methodName, float time) => Engine.Schedule(time, this, () => Engine.Call(this, methodName));
     }
 

@@ -128,7 +128,6 @@ namespace UnityEngine
         public static bool HasKey(string key) => Prefs.ContainsKey(key);
         public static void SetInt(string key, int value) => Set(key, value.ToString());
         public static void SetString(string key, string value) => Set(key, value);
-        public static void DeleteAll() { Prefs.Clear(); Save(); }
         static void Set(string key, string value) { Prefs[key] = value; Save(); }
         public static void Save()
         {

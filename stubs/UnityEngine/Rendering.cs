@@ -107,17 +107,15 @@ namespace UnityEngine
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name };
     }
 
-    /// <summary>Plays nothing; keeps what it was asked to play.</summary>
+    /// <summary>Plays nothing; keeps whether it is playing.</summary>
     public sealed class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool loop;
         public bool isPlaying { get; private set; }
-        public AudioClip LastPlayed { get; private set; }
-        public void Play() { isPlaying = true; LastPlayed = clip; }
+        public void Play() => isPlaying = true;
         public void Pause() => isPlaying = false;
-        public void UnPause() => isPlaying = clip != null;
         public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip c) => LastPlayed = c;
+        public void PlayOneShot(AudioClip c) { }
     }
 }

@@ -23,7 +23,6 @@ namespace UnityEngine.SceneManagement
     {
         internal int handle;
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
         public bool IsValid() => handle > 0;
     }
 
@@ -77,7 +76,7 @@ namespace UnityEngine.SceneManagement
                 foreach (var s in mLoaded) Engine.UnloadScene(s.handle);
                 mLoaded.Clear();
             }
-            var scene = new Scene { handle = mNextHandle++, name = name, buildIndex = index };
+            var scene = new Scene { handle = mNextHandle++, name = name };
             mLoaded.Add(scene);
             mActive = scene.handle;
             sceneLoaded?.Invoke(name);
