@@ -298,7 +298,7 @@ namespace Host
             grandfather.FestivalPriceText = Txt("FestivalPriceText", grandfather.NpcTalk.transform);
             Btn("FestivalYes", grandfather.NpcTalk.transform, grandfather.Button_True, -0.7f, -0.5f);
             Btn("FestivalNo", grandfather.NpcTalk.transform, grandfather.Button_False, 0.7f, -0.5f);
-            events.Festival = Img("Festival", hud, 0, 3, false).gameObject;
+            events.Festival = Img("Festival", events.Granfartehr.transform, 0, 3, false).gameObject;
 
             data.Fight = Img("Fight", hud, 0, 0, false).gameObject;
             var npc = Img("FightNpc", data.Fight.transform, 1, 0).gameObject.Add<FightImageCtrl>();

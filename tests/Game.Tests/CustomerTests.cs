@@ -79,6 +79,7 @@ namespace Game.Tests
             Wait(2.5f);
             Click("FestivalNo");
             Assert.False(Shown("Granfartehr"));
+            Assert.False(Shown("Festival"));
             Assert.False(Data.IsGranfartehr);
             Click("Mixer");
             Wait(2.5f);
