@@ -145,11 +145,15 @@ namespace Game.Tests
         {
             StartGame();
             Data.Money = 1234;
+            Open("FoodMenu");
             Host.Commands.Run("key Escape");
             Click("GameQuit");
             Assert.True(Application.isQuitting);
             StartGame();
             Assert.Equal(1234, Data.Money);
+            Assert.Equal(eGameMode.Home, Data.CurrentGameMode);
+            Open("FoodMenu");
+            Assert.Equal(eGameMode.Food, Data.CurrentGameMode);
         }
     }
 }

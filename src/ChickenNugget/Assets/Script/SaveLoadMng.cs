@@ -8,7 +8,6 @@ public class cSaveData
 {
     public int Money, Dia, FindFoodNumber, DifficultFoodNumber, CurrentPan, TutorialProgress, UserPickCharagerNumber, CustomerNumber;
     public eMap CurrentMap;
-    public eGameMode CurrentGameMode;
     public List<bool> FoodGift;
     public bool[] BlenderHave, FindFrom, TruckUpgle, Dia_Pan_Have;
     public float FiverEndTime, FoodMutation, FiverOnSize, CustomerTime, MagnetCoolTime, FiverBar, MagnetTimeRemaining, CoolTimeRemaining;
