@@ -1,4 +1,6 @@
 // Stand-in for Google Play Games for Unity (GooglePlayGames): the platform hands on to UnityEngine.Social's local stand-in.
+using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -15,6 +17,8 @@ namespace GooglePlayGames
             return Instance;
         }
 
-        public void ShowLeaderboardUI(string leaderboardId) { }
+        /// <summary>The overlay's line: the best score posted to the board.</summary>
+        public void ShowLeaderboardUI(string leaderboardId) =>
+            LoadScores(leaderboardId, scores => Console.WriteLine("leaderboard " + leaderboardId + ": " + (scores.Length == 0 ? "none" : scores.Max(s => s.value).ToString())));
     }
 }

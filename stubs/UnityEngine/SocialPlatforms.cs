@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Social and UnityEngine.SocialPlatforms: the local user signs in; scores and achievement progress are kept in memory.
+// Stand-in for UnityEngine.Social and UnityEngine.SocialPlatforms: the local user signs in; scores and achievement progress are kept in memory, and the overlays print what they would list.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +21,7 @@ namespace UnityEngine.SocialPlatforms
         void ShowLeaderboardUI();
     }
 
-    /// <summary>The platform kept in memory: what was reported stays there; the UIs show nothing.</summary>
+    /// <summary>The platform kept in memory: what was reported stays there; the overlays print it to standard output.</summary>
     public class Local : ISocialPlatform
     {
         class User : ILocalUser { public bool authenticated { get; set; } public void Authenticate(Action<bool> callback) { authenticated = true; callback(true); } }
@@ -35,7 +35,10 @@ namespace UnityEngine.SocialPlatforms
         public void ReportProgress(string id, double progress, Action<bool> callback) { mAchievements[id] = new Achievement { id = id, percentCompleted = progress }; callback?.Invoke(localUser.authenticated); }
         public void LoadScores(string leaderboardID, Action<IScore[]> callback) => callback(mScores.Where(s => s.leaderboardID == leaderboardID).ToArray());
         public void LoadAchievements(Action<IAchievement[]> callback) => callback(mAchievements.Values.ToArray());
-        public void ShowAchievementsUI() { }
+        public void ShowAchievementsUI()
+        {
+            foreach (var a in mAchievements.Values.Where(a => a.percentCompleted >= 100)) Console.WriteLine("achievement " + a.id);
+        }
         public void ShowLeaderboardUI() { }
     }
 }

@@ -93,9 +93,7 @@ namespace Game.Tests
             StartGame();
             MergeTwo(1);
             Wait(0.2f);
-            long[] scores = null;
-            Social.LoadScores(GPGSIds.leaderboard_popular_foodtruck, s => scores = s.Select(x => x.value).ToArray());
-            Assert.Equal(new long[] { 2 }, scores);
+            Assert.Equal("leaderboard CggIjsuh1AgQAhAH: 2", Board("FoodBoard"));
             IAchievement[] achievements = null;
             Social.LoadAchievements(a => achievements = a);
             Assert.DoesNotContain(achievements, a => a.id == "CggIjsuh1AgQAhAD");

@@ -50,9 +50,6 @@ namespace Game.Tests
             Assert.Equal("2 / 10", TextOf("ClearSize"));
             Assert.Equal(Data.TextData[43], TextOf("ClearTalk"));
             Assert.Equal(0, Data.Dia);
-            long[] scores = null;
-            Social.LoadScores(GPGSIds.leaderboard_huge_hamburger, s => scores = System.Array.ConvertAll(s, x => x.value));
-            Assert.Equal(new long[] { 2 }, scores);
         }
 
         [Fact]
@@ -77,6 +74,7 @@ namespace Game.Tests
             Assert.Equal(10, Data.Dia);
             Assert.Equal(eGameMode.Home, Data.CurrentGameMode);
             Assert.Equal("10 Dia", TextOf("Dia"));
+            Assert.Equal("leaderboard CggIjsuh1AgQAhAI: 1", Board("BergerBoard"));
         }
 
         [Fact]

@@ -48,6 +48,19 @@ namespace Game.Tests
         protected static string TextOf(string name) => Find(name).GetComponent<Text>().text;
         protected static void Click(string name) => Assert.True(Commands.Click(name), "no active button " + name);
 
+        /// <summary>What the option popup's board button NAME prints.</summary>
+        protected static string Board(string name)
+        {
+            var shown = new StringWriter();
+            var stdout = Console.Out;
+            Console.SetOut(shown);
+            Click("Option");
+            Click(name);
+            Click("OptionClose");
+            Console.SetOut(stdout);
+            return shown.ToString().Trim();
+        }
+
         // ---- the play screen ----
         protected static DataMng Data => DataMng.Instance;
 
