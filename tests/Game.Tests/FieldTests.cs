@@ -62,6 +62,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AFoodWithNoRoomToWanderUnderTheBlenderJumpsOutOfIt()
+        {
+            StartGame();
+            var a = PopFood(1);
+            Wait(1.2f);
+            a.transform.position = new Vector3(0.15f, -2.7f, a.Z_Fighting);
+            Wait(2.3f);
+            Assert.True(a.transform.position.y > -2.25f, "no jump out of the blender's corner");
+            Wait(0.7f);
+            var landed = a.transform.position;
+            Wait(0.5f);
+            Assert.Equal(landed, a.transform.position);
+        }
+
+        [Fact]
         public void AFullFieldRefusesTheMixerWithItsToast()
         {
             StartGame();

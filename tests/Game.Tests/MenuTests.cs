@@ -128,6 +128,7 @@ namespace Game.Tests
             StartGame();
             Data.CustomerState[0] = eCustomerState.Happy;
             Data.FindFrom[1] = true;
+            Wait(1);
             Click("MemorialOpen");
             Wait(1.1f);
             Assert.Equal("Customer17", Find("Memorial1").GetComponent<Image>().sprite.name);
@@ -138,6 +139,7 @@ namespace Game.Tests
             Wait(3);
             Assert.False(Shown("Ending"));
             Assert.False(Shown("Hand"));
+            Assert.False(Shown("Fade"));
         }
 
         [Fact]

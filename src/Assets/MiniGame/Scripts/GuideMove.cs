@@ -20,7 +20,7 @@ public class GuideMove : MonoBehaviour
     }
     Touch mTempTouch;
     public MiniGameMng MiniGameManager;
-    private void FixedUpdate()
+    private void Update()
     {
         if(Input.GetMouseButtonDown(0))
         {

@@ -1803,6 +1803,7 @@ public class EventMng : MonoBehaviour {
 
             DataMng.Instance.FadeImg.GetComponent<Image>().DOFade(0f, 1f).OnComplete(() =>
             {
+                DataMng.Instance.FadeImg.SetActive(false);
                 IsMemorial = false;
             });
         });

@@ -222,8 +222,10 @@ public class FoodCtrl : MonoBehaviour
                         ErrorDefence += 1;
                         if (ErrorDefence > 10)
                         {
+                            IsFirstJumping = false;
+                            mMyMoveUpdate = MoveUpdate();
                             FirstJumpingAppear(Z_Fighting);
-                            break;
+                            yield break;
                         }
                     }
 
