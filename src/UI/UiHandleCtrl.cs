@@ -59,6 +59,7 @@ public class UiHandleCtrl : MonoBehaviour
                                         transform.position = FristPos;
                                         transform.DOMove(transform.position + Vector3.right * 1.5f, 1.0f).OnComplete(delegate
                                         {
+                                            transform.position = FristPos;
                                             gameObject.SetActive(false);
                                         });
                                     });
@@ -117,6 +118,7 @@ public class UiHandleCtrl : MonoBehaviour
                                                     transform.position = FristPos;
                                                     transform.DOMove(transform.position + Vector3.up * 2.7f, 1.0f).OnComplete(delegate
                                                     {
+                                                        transform.position = FristPos;
                                                         gameObject.SetActive(false);
                                                     });
                                                 });

@@ -104,7 +104,7 @@ public class IntroCtrl : MonoBehaviour
             while (true)
             {
                 CurrentTime += Time.deltaTime;
-                Image01_Pos += Image01_MoveValue;
+                Image01_Pos += Image01_MoveValue * (Time.deltaTime * 60);
 
                 RectTransform01.anchoredPosition = Image01_Pos;
                 if (CurrentTime >= EndTime)

@@ -105,6 +105,8 @@ public class MagnetCtrl : MonoBehaviour {
     private IEnumerator isMagnet(float ReStartTime)
     {
         IsMagnet = true ;
+        MagnetCenter.SetActive(true);
+        MagnetFront.sprite = MagnetOnImage;
         DataMng.Instance.IsMagnet = true;
         mMagnetTime = ReStartTime;
         
@@ -141,7 +143,9 @@ public class MagnetCtrl : MonoBehaviour {
             }
             yield return null;
         }
+        MagnetFront.sprite = MagnetOffImage;
         SoundMng.Instance.stop_Magnet();
+        MagnetCenter.SetActive(false);
         IsMagnet = false;
 
     }
@@ -209,6 +213,9 @@ public class MagnetCtrl : MonoBehaviour {
         if (IsMagnetCool)
         {
             StopCoroutine(CoMagnetCool);
+            DataMng.Instance.IsMagnetOn = false;
+            CoolText.enabled = false;
+            IsMagnetCool = false;
         }
 
 

@@ -437,7 +437,7 @@ public class FoodCtrl : MonoBehaviour
             WallJumpingAppear();
         }
 
-        if (gameObject.activeSelf)
+        if (gameObject.activeSelf && !DataMng.Instance.FiverOn)
         {
             mMyMoveUpdate = MoveUpdate();
             StartCoroutine(mMyMoveUpdate);
@@ -517,6 +517,12 @@ public class FoodCtrl : MonoBehaviour
                         EventMng.Instance.CustomerAngry();
                         return;
                     }
+                }
+                else
+                {
+                    WallJumpingAppear();
+                    mTouch = TouchPhase.Canceled;
+                    return;
                 }
             }
             else
